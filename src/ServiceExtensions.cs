@@ -7,6 +7,7 @@ using Duende.AccessTokenManagement;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Http;
+using Microsoft.Extensions.Http.Resilience;
 
 namespace Api.Gt.Client.Extensions
 {
@@ -329,7 +330,8 @@ namespace Api.Gt.Client.Extensions
             .ConfigurePrimaryHttpMessageHandler(() => new SocketsHttpHandler
             {
                 PooledConnectionLifetime = TimeSpan.FromMinutes(PoolConnectionLifetime)
-            });
+            })
+            .AddStandardResilienceHandler();
 
             services.AddHttpClient<Api.Gt.Client.Services.Stammdaten.DebitorConfig.IDebitorenConfigService, Api.Gt.Client.Services.Stammdaten.DebitorConfig.DebitorenConfigService>("gt_debitorenconfigservice", (serviceProvider, httpClient) =>
             {

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Etiketten
+{
+    public interface IEtikettenConfigService
+    {
+    }
+}

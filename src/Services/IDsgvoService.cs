@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services
+{
+    public interface IDsgvoService
+    {
+    }
+}

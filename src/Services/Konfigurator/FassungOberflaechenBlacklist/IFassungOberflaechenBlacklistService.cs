@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.FassungOberflaechenBlacklist
+{
+    public interface IFassungOberflaechenBlacklistService
+    {
+    }
+}

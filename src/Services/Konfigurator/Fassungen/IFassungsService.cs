@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Fassungen
+{
+    public interface IFassungsService
+    {
+    }
+}

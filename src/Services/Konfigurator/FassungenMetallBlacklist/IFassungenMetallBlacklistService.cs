@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.FassungenMetallBlacklist
+{
+    public interface IFassungenMetallBlacklistService
+    {
+    }
+}

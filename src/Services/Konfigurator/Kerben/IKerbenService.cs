@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Kerben
+{
+    public interface IKerbenService
+    {
+    }
+}

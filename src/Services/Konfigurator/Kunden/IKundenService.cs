@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Kunden
+{
+    public interface IKundenService
+    {
+    }
+}

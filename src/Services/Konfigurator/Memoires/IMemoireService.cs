@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Memoires
+{
+    public interface IMemoireService
+    {
+    }
+}

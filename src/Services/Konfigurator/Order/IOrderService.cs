@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Order
+{
+    public interface IOrderService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Profile
+{
+    public interface IProfilService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Statistik
+{
+    public interface IStatistikService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.Sternenhimmel
+{
+    public interface ISternenhimmelService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.SubKunden
+{
+    public interface ISubKundenService
+    {
+    }
+}

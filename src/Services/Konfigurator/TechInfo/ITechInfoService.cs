@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Konfigurator.TechInfo
+{
+    public interface ITechInfoService
+    {
+    }
+}

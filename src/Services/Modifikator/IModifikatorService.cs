@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Modifikator
+{
+    public interface IModifikatorService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Portal
+{
+    public interface IPortalService
+    {
+    }
+}

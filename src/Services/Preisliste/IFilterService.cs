@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Preisliste
+{
+    public interface IFilterService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Rohlinge
+{
+    public interface IRohlingService
+    {
+    }
+}

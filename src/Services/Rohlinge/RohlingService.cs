@@ -1,0 +1,14 @@
+using System.Net.Http;
+
+namespace Api.Gt.Client.Services.Rohlinge
+{
+    public class RohlingService : IRohlingService
+    {
+        private readonly HttpClient _httpClient;
+
+        public RohlingService(HttpClient httpClient)
+        {
+            _httpClient = httpClient;
+        }
+    }
+}

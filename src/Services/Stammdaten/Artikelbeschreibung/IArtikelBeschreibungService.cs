@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Artikelbeschreibung
+{
+    public interface IArtikelBeschreibungService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Artikelgruppen
+{
+    public interface IArtikelgruppenService
+    {
+    }
+}

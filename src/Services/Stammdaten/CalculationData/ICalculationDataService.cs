@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.CalculationData
+{
+    public interface ICalculationDataService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.DebitorConfig
+{
+    public interface IDebitorenConfigService
+    {
+    }
+}

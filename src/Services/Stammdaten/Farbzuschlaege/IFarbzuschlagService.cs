@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Farbzuschlaege
+{
+    public interface IFarbzuschlagService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Feingehalt
+{
+    public interface IFeingehaltService
+    {
+    }
+}

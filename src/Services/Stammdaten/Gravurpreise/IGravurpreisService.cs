@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Gravurpreise
+{
+    public interface IGravurpreisService
+    {
+    }
+}

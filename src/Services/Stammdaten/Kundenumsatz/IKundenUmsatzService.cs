@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Kundenumsatz
+{
+    public interface IKundenUmsatzService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Laender
+{
+    public interface ILaenderService
+    {
+    }
+}

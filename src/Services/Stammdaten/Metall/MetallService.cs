@@ -1,0 +1,14 @@
+using System.Net.Http;
+
+namespace Api.Gt.Client.Services.Stammdaten.Metall
+{
+    public class MetallService : IMetallService
+    {
+        private readonly HttpClient _httpClient;
+
+        public MetallService(HttpClient httpClient)
+        {
+            _httpClient = httpClient;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Preise
+{
+    public interface IPreisService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Stammdaten.Vertreter
+{
+    public interface IVertreterService
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Api.Gt.Client.Services.Usysteme
+{
+    public interface IUsystemTextbausteineService
+    {
+    }
+}
