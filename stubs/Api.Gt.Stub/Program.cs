@@ -4,6 +4,7 @@
 // answers every other path by echoing the request. Start: dotnet run --project stubs/Api.Gt.Stub
 using System;
 using System.Collections.Concurrent;
+using System.Net;
 using System.Net.Http.Headers;
 using System.Security.Cryptography;
 using System.Text;
@@ -74,7 +75,7 @@ namespace Api.Gt.Stub
             if (AuthenticationHeaderValue.TryParse(request.Headers.Authorization, out AuthenticationHeaderValue header) && header.Scheme == "Basic")
             {
                 String[] parts = Encoding.UTF8.GetString(Convert.FromBase64String(header.Parameter ?? "")).Split(':', 2);
-                return parts.Length == 2 ? (Uri.UnescapeDataString(parts[0].Replace('+', ' ')), Uri.UnescapeDataString(parts[1].Replace('+', ' '))) : (null, null);
+                return parts.Length == 2 ? (WebUtility.UrlDecode(parts[0]), WebUtility.UrlDecode(parts[1])) : (null, null);
             }
             return (form["client_id"], form["client_secret"]);
         }
