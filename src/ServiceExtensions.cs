@@ -202,7 +202,7 @@ namespace Api.Gt.Client.Extensions
                     BackoffType = Polly.DelayBackoffType.Exponential,
                     Delay = TimeSpan.FromMilliseconds(500),
                 };
-            }); ;
+            });
 
             services.AddHttpClient<Api.Gt.Client.Services.Preisliste.IPreislistenDocumentService, Api.Gt.Client.Services.Preisliste.PreislistenDocumentService>("gt_preislisten_document", (serviceProvider, httpClient) =>
             {
